@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class RCCHoodCamera : MonoBehaviour {
+
+	
+	void Start () {
+		
+	}
+	
+	
+	void Update () {
+
+	}
+}
