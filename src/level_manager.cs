@@ -133,8 +133,9 @@ public class level_manager : MonoBehaviour {
     {
         sound.PlayOneShot(button_Click);
 
-        // next and previous both test only the upper bound, so previous can take Level below 0.
-        if (Level < LevelsOnEachFloor*(7))
+        // next stops at the last level; previous tests only the upper bound, so previous can take
+        // Level below 0.
+        if (Level < LevelsOnEachFloor*(7) - 1)
         {
 			Level ++;
             

@@ -165,7 +165,9 @@ public class GarageTests : Game
         Assert.Equal(3, Get<level_manager>("level_manager").Level);
         Do("click \"clear buttons\" main_menu_btn");
         Assert.Equal(0, Application.loadedLevel);
-        Level(3);
+        Level(34);
+        Do("click level_manager next_level_btn");
+        Assert.Equal(34, MainObjectScript.instance.SelectedLevel);
         Do("click level_manager main_menu_btn");
         Assert.Equal(0, Application.loadedLevel);
     }

@@ -29,8 +29,6 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) => !(a == b);
         public static implicit operator bool(Object o) => Alive(o) is not null;
 
-        public override string ToString() => name;
-
         /// <summary>Clones a GameObject with its children and their components, at the root.</summary>
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
