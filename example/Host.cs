@@ -16,7 +16,17 @@ public static class Host
     {
         Start();
         string line;
-        while (!Player.quitting && (line = Console.ReadLine()) != null && line.Trim() != "quit") Do(line);
+        while (!Player.quitting && (line = Console.ReadLine()) != null && line.Trim() != "quit")
+        {
+            try
+            {
+                Do(line);
+            }
+            catch (FormatException)
+            {
+                Console.WriteLine("not a number in: " + line);
+            }
+        }
     }
 
     /// <summary>Registers the build list and loads build index 0, as the player does on launch.</summary>
