@@ -83,7 +83,7 @@ public static class Scenes
         return car;
     }
 
-    /// <summary>GameManager's controls, panels and markers on the play canvas.</summary>
+    /// <summary>GameManager's controls, panels and markers, and the background sound it finds by tag.</summary>
     static void Controls(GameManager manager, GameObject canvas)
     {
         manager.game_play_obj = Make("game play", canvas);
