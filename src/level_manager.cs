@@ -133,8 +133,7 @@ public class level_manager : MonoBehaviour {
     {
         sound.PlayOneShot(button_Click);
 
-        // next stops at the last level; previous tests only the upper bound, so previous can take
-        // Level below 0.
+        // next stops at the last level and previous at the first.
         if (Level < LevelsOnEachFloor*(7) - 1)
         {
 			Level ++;
@@ -154,7 +153,7 @@ public class level_manager : MonoBehaviour {
     public void previous_level_btn()
     {
         sound.PlayOneShot(button_Click);
-        if (Level < LevelsOnEachFloor*(7))
+        if (Level > 0 && Level < LevelsOnEachFloor*(7))
         {
 			Level --;
             

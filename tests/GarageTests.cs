@@ -170,6 +170,9 @@ public class GarageTests : Game
         Assert.Equal(34, MainObjectScript.instance.SelectedLevel);
         Do("click level_manager main_menu_btn");
         Assert.Equal(0, Application.loadedLevel);
+        Level(0);
+        Do("click level_manager previous_level_btn");
+        Assert.Equal(0, MainObjectScript.instance.SelectedLevel);
     }
 
     [Fact]
