@@ -95,18 +95,17 @@ public class SceneSelector : MonoBehaviour {
             currentLevel = PlayerPrefs.GetInt("UnlockedOpenLevels", 0);
             allStages.GetChild(currentLevel).gameObject.SetActive(true);
             parkPoint();
-            if (currentLevel > 0)
-            {
-                PreviousButton.SetActive(true);
-            }
+        }
+        if (currentLevel > 0)
+        {
+            PreviousButton.SetActive(true);
+        }
 
-            // Next hides once the following index reaches 49, a fixed limit that applies in
-            // addition to the child count.
-            if (currentLevel + 1 >= 49)
-            {
-                NextButton.SetActive(false);
-            }
-
+        // Next hides once the following index reaches 49, a fixed limit that applies in
+        // addition to the child count.
+        if (currentLevel + 1 >= 49)
+        {
+            NextButton.SetActive(false);
         }
     }
 

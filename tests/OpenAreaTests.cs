@@ -70,7 +70,7 @@ public class OpenAreaTests : Game
     [Fact]
     public void StageButtonsPauseResumeReplayAndMoveOn()
     {
-        Open(0);
+        Open(1);
         Do("click SceneSelector Play", "wait 1.5", "click openLevelManager pause_btn");
         Assert.Equal(0, Time.timeScale);
         Assert.True(Active("pause panel"));
@@ -80,12 +80,16 @@ public class OpenAreaTests : Game
 
         Do("click openLevelManager play_again");
         Assert.True(Active("GameControllers"));
-        Assert.True(Active("stage 0") && Get("open car(Clone)") != null);
+        Assert.True(Active("stage 1") && Get("open car(Clone)") != null);
         Do("click openLevelManager restart_btn");
         Assert.False(Active("GameControllers"));
         Assert.True(Active("browser"));
         Do("click SceneSelector Play", "click openLevelManager next_stage");
-        Assert.Equal(1, MainObjectScript.instance.SelectedLevel);
+        Assert.Equal(2, MainObjectScript.instance.SelectedLevel);
         Assert.False(Active("GameControllers"));
+
+        Do("click SceneSelector Play", "click openLevelManager play_again", "wait 1.5");
+        Move("open car(Clone)", Get("parking point").transform.position + new Vector3(0, 0.5f, 0));
+        Assert.True(Active("browser") && Active("Previous"));
     }
 }
