@@ -132,6 +132,11 @@ public class SceneSelector : MonoBehaviour {
     void parkPoint()
     {
         DestroyParticles();
+        // The last stage's point, hidden when the player died, comes back before the lookup.
+        if (yellow_circle)
+        {
+            yellow_circle.SetActive(true);
+        }
         // If no parking point exists, the previous stage's circle and bounds are reused.
         if (GameObject.Find("parking point") != null)
         {

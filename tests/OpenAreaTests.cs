@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using Xunit;
 
@@ -58,13 +59,20 @@ public class OpenAreaTests : Game
     {
         Open(0);
         Do("click SceneSelector Play", "wait 4.5");
-        Move("open car(Clone)", Get("parking point").transform.position + new Vector3(0, 0.5f, 0));
+        var point = Get("parking point").transform.position;
+        // The car parks, then hits a rock as the clear panel shows: it dies as the stage clears.
+        var rock = new GameObject("rock") { tag = "openDead" };
+        rock.AddComponent<BoxCollider>().transform.position = point + new Vector3(0, 0.5f, 2.8f);
+        Do(FormattableString.Invariant($"move \"open car(Clone)\" {point.x} 0.5 {point.z}"));
+        Move("open car(Clone)", point + new Vector3(0, 0.5f, 0.5f));
         Assert.Equal(4500 / 4, calculateScore.scoreScript.SCORE);
         Assert.True(Active("star 1") && Active("star 2") && Active("star 3"));
         Assert.Equal(4, PlayerPrefs.GetInt("bbesttime0"));
         Assert.Equal(1, PlayerPrefs.GetInt("UnlockedOpenLevels"));
         Assert.True(Active("level clear panl") && Active("browser"));
         Assert.False(Active("GameControllers") || Active("Play"));
+        Do("click SceneSelector NextStage", "click SceneSelector PeviousStage");
+        Assert.True(Active("parking point"));
     }
 
     [Fact]
