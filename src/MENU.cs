@@ -38,6 +38,7 @@ public class MENU : MonoBehaviour
 		} else if (PlayerPrefs.GetInt ("Soundon") == 1){												
 			soundtogglecheck.isOn = true;																//if the player had played the game before then the value of the toggle button is true
 			}else{																						//and the sound boolean stays the same as the previous
+			AudioListener.volume = 0f;																	//the sound stays off as it was left
 			soundtogglecheck.isOn = false;
 		}
 		

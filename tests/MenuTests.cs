@@ -129,6 +129,9 @@ public class MenuTests : Game
         menu.SoundonOff();
         Assert.Equal(0, AudioListener.volume);
         Assert.False(menu.soundtogglecheck.isOn);
+        AudioListener.volume = 1;
+        menu.Start();
+        Assert.Equal(0, AudioListener.volume);
         menu.quit();
         Assert.True(Player.quitting);
         menu.level(2);
