@@ -18,8 +18,8 @@ public class CountScoreToUser : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        ShownScore = Mathf.LerpUnclamped(ShownScore, (Scored+7) , timedelta * 3.5f);
+        ShownScore = Mathf.LerpUnclamped(ShownScore, Scored, timedelta * 3.5f);
         print("LERPED");
-        score_t.text = string.Empty + (int)ShownScore;
+        score_t.text = string.Empty + Mathf.RoundToInt(ShownScore);
     }
 }

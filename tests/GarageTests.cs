@@ -121,7 +121,7 @@ public class GarageTests : Game
         Do("wait 3");
         int late = int.Parse(Text("score text"));
         Assert.InRange(early, 0, score - 100);
-        Assert.InRange(late, score, score + 7);
+        Assert.Equal(score, late);
     }
 
     [Fact]

@@ -116,6 +116,8 @@ namespace UnityEngine
 
         public static float Lerp(float a, float b, float t) => LerpUnclamped(a, b, Math.Clamp(t, 0, 1));
 
+        public static int RoundToInt(float f) => (int)Math.Round(f);
+
         /// <summary>Lerp that goes the short way round the circle.</summary>
         public static float LerpAngle(float a, float b, float t)
         {
