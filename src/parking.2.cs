@@ -57,7 +57,7 @@ public class parking : MonoBehaviour {
 		if(parkPOINT == null || yellow_circle == null || green_circle == null)
 		{
 			// Scene 1 needs all three objects; elsewhere the code keeps going, and a missing
-			// circle then breaks the name checks below.
+			// circle skips the swap below.
 			if(Application.loadedLevel == 1)
 			{
 				return;
@@ -66,7 +66,7 @@ public class parking : MonoBehaviour {
 
 		// Outside scene 2, the scene's circles are copied onto the GameManager's circles and
 		// hidden.
-		if (Application.loadedLevel != 2 && !once) 
+		if (Application.loadedLevel != 2 && !once && yellow_circle != null && green_circle != null) 
 		{
 			if (yellow_circle.name == "yellow park circle" && green_circle.name == "green park circle" && GameManager.gamemangr_script != null) 
 			{

@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -109,6 +110,15 @@ public class GarageTests : Game
         Park();
         Assert.Equal(60 - left, PlayerPrefs.GetInt("bbesttime1"));
         Assert.Equal("00:" + (60 - left), Text("best time"));
+
+        // A sensor in another scene, the circles never found there: the cast goes on without them.
+        Blank();
+        parking.yellow_circle = parking.green_circle = null;
+        var log = new StringWriter();
+        System.Console.SetError(log);
+        new GameObject("sensor").AddComponent<parking>();
+        Do("wait 0.1");
+        Assert.DoesNotContain("Exception", log.ToString());
     }
 
     [Fact]
