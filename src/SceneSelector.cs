@@ -63,9 +63,8 @@ public class SceneSelector : MonoBehaviour {
             PreviousButton.SetActive(false);
         }
 
-        // The last child of allStages is never reachable by Next, since the button hides when the
-        // next index reaches the final one.
-        if (currentLevel + 1 >= allStages.childCount - 1)
+        // Next hides when there is no child after the current one.
+        if (currentLevel + 1 >= allStages.childCount)
         {
             NextButton.SetActive(false);
         }
