@@ -20,7 +20,7 @@ public class health : MonoBehaviour
     void Update()
     {
 		// -1000 serves as a sentinel so the death handling runs only once per death.
-		if(phealth <= 0 && phealth != -1000){
+		if(phealth <= 0 && phealth > -1000){
 			GameManager.player_dead = true;
 			calculateScore.scoreScript.completed_time();
 			phealth = -1000;
