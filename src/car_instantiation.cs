@@ -60,7 +60,7 @@ public class car_instantiation : MonoBehaviour
     }
     void Update()
     {
-        if (GameManager.gamemangr_script != null)
+        if (GameManager.gamemangr_script != null && car != null)
         {
             // Keeps retrying until the spawned car exposes its parking children.
             if (GameManager.gamemangr_script.PARK == null || GameManager.gamemangr_script.PARK.Length == 0)
