@@ -95,6 +95,8 @@ public class SceneSelector : MonoBehaviour {
             allStages.GetChild(currentLevel).gameObject.SetActive(true);
             parkPoint();
         }
+
+        // Either way, Previous and Next follow the stage opened.
         if (currentLevel > 0)
         {
             PreviousButton.SetActive(true);
