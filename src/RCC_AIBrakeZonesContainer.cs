@@ -12,7 +12,7 @@ public class RCC_AIBrakeZonesContainer : MonoBehaviour {
 			
 			// Drawn in each zone's local space, so rotation and scale apply; every entry needs a
 			// BoxCollider.
-			Gizmos.matrix = brakeZones[i].transform.localToWorldMatrix;
+			Gizmos.matrix = brakeZones[i].localToWorldMatrix;
 			Gizmos.color = new Color(1f, 0f, 0f, .25f);
 			Vector3 size = brakeZones[i].GetComponent<BoxCollider>().size;
 			Gizmos.DrawCube(Vector3.zero, size);

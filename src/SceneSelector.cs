@@ -50,12 +50,12 @@ public class SceneSelector : MonoBehaviour {
     {
         bgsound = GameObject.FindGameObjectWithTag("bgsound");
 
-        SoundOff.GetComponent<Image>().gameObject.SetActive(false);
-        SoundOn.GetComponent<Image>().gameObject.SetActive(true);
+        SoundOff.gameObject.SetActive(false);
+        SoundOn.gameObject.SetActive(true);
 
         if (MainObjectScript.instance == null)
         {
-            MainObjectScript instance = new MainObjectScript();
+            new MainObjectScript();
 
         }
         if (currentLevel <= 0)
@@ -353,14 +353,14 @@ public class SceneSelector : MonoBehaviour {
 
         if (AudioListener.volume == 0)
         {
-            SoundOn.GetComponent<Image>().gameObject.SetActive(false);
-            SoundOff.GetComponent<Image>().gameObject.SetActive(true);
+            SoundOn.gameObject.SetActive(false);
+            SoundOff.gameObject.SetActive(true);
 
         }
         else
         {
-            SoundOff.GetComponent<Image>().gameObject.SetActive(false);
-            SoundOn.GetComponent<Image>().gameObject.SetActive(true);
+            SoundOff.gameObject.SetActive(false);
+            SoundOn.gameObject.SetActive(true);
         }
 
     }

@@ -55,8 +55,8 @@ public class calculateScore : MonoBehaviour
         }
 
 
-        SoundOff.GetComponent<Image>().gameObject.SetActive(false);
-        SoundOn.GetComponent<Image>().gameObject.SetActive(true);
+        SoundOff.gameObject.SetActive(false);
+        SoundOn.gameObject.SetActive(true);
         scoreScript = this;
         levelCompleted_T = 0;
 
@@ -295,11 +295,11 @@ public class calculateScore : MonoBehaviour
         // Toggles the master volume between 0 and 1; any other volume counts as on and drops to 0.
         AudioListener.volume = (AudioListener.volume == 0 ? 1 : 0);
         if(AudioListener.volume == 0){
-            SoundOn.GetComponent<Image>().gameObject.SetActive(false);
-            SoundOff.GetComponent<Image>().gameObject.SetActive(true);
+            SoundOn.gameObject.SetActive(false);
+            SoundOff.gameObject.SetActive(true);
         }else{
-            SoundOff.GetComponent<Image>().gameObject.SetActive(false);
-            SoundOn.GetComponent<Image>().gameObject.SetActive(true);
+            SoundOff.gameObject.SetActive(false);
+            SoundOn.gameObject.SetActive(true);
         }
     }
 

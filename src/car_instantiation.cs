@@ -46,7 +46,7 @@ public class car_instantiation : MonoBehaviour
         selectedPlace = LevelIndex;
 
         // These fields are set on the prefab before cloning, so the clone copies them.
-        health h = CAR[selectedCar].gameObject.GetComponent<health>();
+        health h = CAR[selectedCar].GetComponent<health>();
         h.healthOBJ = HEALTH;
         h.timer_script = TIMER_SCRIPT;
         h.score_script = SCORE_SCRIPT;

@@ -42,7 +42,7 @@ public class menu_pannl_manager : MonoBehaviour {
 
 		if(MainObjectScript.instance == null)
 		{
-			MainObjectScript instance = new MainObjectScript();
+			new MainObjectScript();
 		}
 
 		// When another scene asked for the level list, open it straight away and clear the request

@@ -31,7 +31,7 @@ public class openLevelManager : MonoBehaviour {
 		// With no shared state yet, the inspector's selectedLevel becomes the stage to load.
 		if(MainObjectScript.instance == null)
 		{
-			MainObjectScript instance = new MainObjectScript();
+			new MainObjectScript();
 			MainObjectScript.instance.SelectedLevel = selectedLevel;
 		}
 

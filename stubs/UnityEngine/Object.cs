@@ -79,7 +79,6 @@ namespace UnityEngine
         public int layer;
 
         public Transform transform { get; }
-        public GameObject gameObject => this;
 
         public GameObject(string name)
         {
