@@ -88,8 +88,7 @@ public class level_manager : MonoBehaviour {
     }
     void EnableLoweFloorCars()
     {
-        int index = (LevelIndex );
-        for(int t=0;t < index;t++)
+        for(int t=0;t < LevelIndex;t++)
         {
             int no_of_cars = allDummyCars[t].transform.childCount;
             for (int j = 0; j < no_of_cars; j++)
