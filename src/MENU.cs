@@ -119,10 +119,10 @@ public class MENU : MonoBehaviour
 		int unlocklevel = PlayerPrefs.GetInt ("buildlevelsunlocked");
 		//this for loops starts logging through all the levels in the level panel
 		for (int i = 0; i < allLevels.Length; i++) {
-			//dividing the name of the current level to get the number of the level which will be store in sh array
-			string[] sh = allLevels [i].name.Split (" ".ToCharArray ());
+			//dividing the name of the current level to get the number of the level which will be store in splitName array
+			string[] splitName = allLevels [i].name.Split (" ".ToCharArray ());
 			//taking the number in the string and be an integer stored in the variable lvlnumber
-			int lvlnumber = int.Parse (sh [1]);
+			int lvlnumber = int.Parse (splitName [1]);
 			//if the lvlnumber which presenets the number of the level is not greater than the unlocked level then make this level available to the player
 			if (lvlnumber <= unlocklevel) {
 				// With 3 unlocked, buttons numbered 1 to 3 open and 4 onward stay locked.

@@ -30,7 +30,7 @@ public class SceneSelector : MonoBehaviour {
     public Image SoundOn, SoundOff;
 
     private GameObject bgsound;
-    GameObject levelclaerp;
+    GameObject levelClearPanel;
     GameObject mainpanelclearlevel;
 
     private GameObject yellow_circle;
@@ -73,7 +73,7 @@ public class SceneSelector : MonoBehaviour {
         // must keep that shape.
         mainpanelclearlevel = NextButton.transform.parent.parent.gameObject;
 
-        levelclaerp = mainpanelclearlevel.transform.FindChild("level clear panl").gameObject;
+        levelClearPanel = mainpanelclearlevel.transform.FindChild("level clear panl").gameObject;
 
 
         // A restart returns to the stage that was playing and goes straight into play, skipping
@@ -116,7 +116,7 @@ public class SceneSelector : MonoBehaviour {
 
         // The clear panel being active while its parent is hidden means a stage ended during play,
         // so the browser is brought back.
-        if(levelclaerp.activeSelf && !mainpanelclearlevel.activeInHierarchy)
+        if(levelClearPanel.activeSelf && !mainpanelclearlevel.activeInHierarchy)
         {
             Clear();
 
@@ -247,9 +247,9 @@ public class SceneSelector : MonoBehaviour {
 
         GameManager.player_dead = false;
 
-        if (levelclaerp.activeInHierarchy)
+        if (levelClearPanel.activeInHierarchy)
         {
-            levelclaerp.SetActive(false);
+            levelClearPanel.SetActive(false);
         }
 
     }

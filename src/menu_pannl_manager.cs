@@ -140,7 +140,7 @@ public class menu_pannl_manager : MonoBehaviour {
             allLevels[i].GetComponent<Button>().interactable = false;
         }
 
-        int l = PlayerPrefs.GetInt("buildlevelsunlocked");
+        int unlocklevel = PlayerPrefs.GetInt("buildlevelsunlocked");
 
         for (int i = 0; i < allLevels.Length; i++)
         {
@@ -151,7 +151,7 @@ public class menu_pannl_manager : MonoBehaviour {
 
             // With buildlevelsunlocked = 3, buttons "Level 1" to "Level 3" become clickable and
             // show their text instead of the lock image.
-            if (splitnumber <= l)
+            if (splitnumber <= unlocklevel)
             {
                 allLevels[i].GetComponent<Button>().interactable = true;
                 allLevels[i].transform.FindChild("Image").gameObject.SetActive(false);
