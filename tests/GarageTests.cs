@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Scene 1, the garage levels: jobs 8 to 16.</summary>
+/// <summary>Scene 1, the garage levels.</summary>
 public class GarageTests : Game
 {
     static timer Clock => Object.FindObjectsOfType<timer>().Single();

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using UnityStandardAssets.Utility;
 using Xunit;
 
-/// <summary>Components that no scene of the host holds, put on objects by hand: jobs 21 to 33.</summary>
+/// <summary>Components that no scene of the host holds, put on objects by hand.</summary>
 public class HandTests : Game
 {
     public HandTests() => Blank();

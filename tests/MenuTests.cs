@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Scene 0, the main menu: jobs 1 to 7.</summary>
+/// <summary>Scene 0, the main menu.</summary>
 public class MenuTests : Game
 {
     [Fact]

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Scene 2, the open area: jobs 17 to 20.</summary>
+/// <summary>Scene 2, the open area.</summary>
 public class OpenAreaTests : Game
 {
     static void Open(int unlocked)
