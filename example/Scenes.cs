@@ -91,7 +91,7 @@ public static class Scenes
         manager.Gear = Make("gear", canvas, false);
         manager.gear = Make<Scrollbar>("gear stick", manager.Gear);
         manager.gear.value = 1;
-        manager.BREAK_ACCELRTR = Make("break accelerator", canvas);
+        manager.BREAK_ACCELRTR = Make("brake accelerator", canvas);
         manager.pause_btn = Make("pause button", canvas);
         manager.steering = Make("steering", canvas);
         manager.pausePanl = Make("pause panel", canvas, false);
