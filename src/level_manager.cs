@@ -117,7 +117,7 @@ public class level_manager : MonoBehaviour {
 			if (!selectednumbers.Contains(randomNo))
 			{
 				GameObject carOBJ = allDummyCars[LevelIndex].transform.GetChild(randomNo).gameObject;
-                GameObject carCAR = Instantiate(cars[UnityEngine.Random.Range(0, cars.Length)], carOBJ.transform.position, carOBJ.transform.rotation) as GameObject;
+                Instantiate(cars[UnityEngine.Random.Range(0, cars.Length)], carOBJ.transform.position, carOBJ.transform.rotation);
 				selectednumbers.Add(randomNo);
 				CarsActive ++;
 			}
